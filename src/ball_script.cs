@@ -467,6 +467,7 @@ public class ball_script : MonoBehaviour
     }
     
 	public void LogAchievedLevelEvent(string level) {
+        Debug.Log(level);
     }
     public void LogLevelStartEvent(string level) {
 	}

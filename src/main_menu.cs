@@ -169,6 +169,10 @@ public class main_menu : MonoBehaviour
 
     public void check_achievments_leaderboards()
     {
+        if (PlayerPrefs.GetInt("ach_secret") == 1) Social.ReportProgress("A07", 100.0f, success => { });
+        if (PlayerPrefs.GetInt("ach_unf2") == 1) Social.ReportProgress("A08", 100.0f, success => { });
+        if (PlayerPrefs.GetInt("ach_gold") == 1) Social.ReportProgress("A10", 100.0f, success => { });
+        Social.ReportScore(stats.get_completed_count(), "L01", success => { });
     }
     
 }
