@@ -40,7 +40,7 @@ public class boost : MonoBehaviour {
 			// With no input, the small 0.7 lift keeps the ball touching and carries it forward.
 			rb.velocity = new Vector3(boost_speed, 0.7f, 0);
 		//inside flip
-		} else if(bs.gravity>0 && diff_x<bound && diff_x>-bound && diff_y<0 && diff_y>-1.5 && IsGrounded() && (Input.GetMouseButton(0) || Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.UpArrow))){
+		} else if(bs.gravity>0 && diff_x<bound && diff_x>-bound && diff_y<0 && diff_y>-1.5 && IsGrounded() && (Input.GetMouseButton(0) || Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.UpArrow))){
 			rb.velocity = new Vector3(boost_speed, -11.5f, 0);
 		//inside and (out or bouncy)
 		} else if (bs.gravity>0 && diff_x<bound && diff_x>-bound && diff_y<0 && diff_y>-1.5 && IsGrounded()) {
