@@ -44,6 +44,7 @@ public class Endless : MonoBehaviour
         ballScript = ball.GetComponent<ball_script>();
         C = cam.GetComponent<Camera>();
         ui = GetComponent<levelsUI>();
+        currentSceneIndex = SceneManager.GetActiveScene().buildIndex;
         fillNames();
         // The cost grows with runs played: up to 10 runs costs 2, rising by 1 every 10 runs to 7
         // after 50.
@@ -138,7 +139,7 @@ public class Endless : MonoBehaviour
         cnt++;
         print(cnt+" : "+end.x);
         // At most about 21 pieces stay alive; the oldest is destroyed first.
-        if (L.Count > 20)
+        while (L.Count > 20)
         {
             Destroy(L[0]);
             L.RemoveAt(0);

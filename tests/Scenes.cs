@@ -98,6 +98,7 @@ public static class Scenes
     public static T Endless<T>() where T : MonoBehaviour, new()
     {
         Common("Camera Endless");
+        Ball.transform.position = new Vector3(1, 1, 0); // on the first straight, which Endless lays with its top at 0.5
         var cam = Camera.main.gameObject;
         cam.AddComponent<camera_script>();
         var e = cam.AddComponent<Endless>();
@@ -116,7 +117,8 @@ public static class Scenes
     public static GameObject Segment()
     {
         var seg = Obj("segment");
-        var floor = Cube("floor", 5.5f, -0.5f, 10, 1);
+        Cube("pillar", 5.5f, -3, 1, 1).transform.parent = seg.transform;
+        var floor = Cube("floor", 5.5f, 0, 10, 1);
         floor.transform.parent = seg.transform;
         Obj("end", 10, 0).transform.parent = seg.transform;
         return Host.Prefab(seg);
