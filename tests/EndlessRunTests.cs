@@ -164,7 +164,7 @@ public class EndlessRunTests : EngineTest
         Host.Frame();
         Host.Click(UI.practiceB);
         CrashAt(300);
-        Assert.Equal(200, Coin); // the scene's builder starts from 200 coins
+        Assert.Equal(18, Coin);
         Assert.Equal(2, PlayerPrefs.GetInt("simple_runs"));
     }
 

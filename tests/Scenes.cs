@@ -57,9 +57,10 @@ public static class Scenes
         return script;
     }
 
-    /// <summary>The prefs main_menu leaves on a first start: every level not completed.</summary>
+    /// <summary>The prefs main_menu leaves on a first start, where not saved already: every level not completed.</summary>
     public static void FirstStartPrefs()
     {
+        if (PlayerPrefs.HasKey("s")) return;
         PlayerPrefs.SetString("s", new string('7', 100));
         PlayerPrefs.SetInt("coin", 200);
         PlayerPrefs.SetInt("res_x", 1280);
