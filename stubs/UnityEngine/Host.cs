@@ -137,19 +137,20 @@ namespace UnityEngine
             else o.destroyed = true;
         }
 
-        internal static T Clone<T>(T original, Transform parent) where T : Object
+        internal static T Clone<T>(T original) where T : Object
         {
             if (original is GameObject g)
             {
                 var map = new Dictionary<object, object>();
                 var copy = CopyTree(g, map);
+                copy.name = g.name + "(Clone)";
                 foreach (var c in copy.GetComponentsAll()) Remap(c, map);
                 if (copy.activeInHierarchy) AwakeAll(copy);
                 return copy as T;
             }
             if (original is Component comp)
             {
-                var go = Clone(comp.gameObject, parent);
+                var go = Clone(comp.gameObject);
                 return go.components[comp.gameObject.components.IndexOf(comp)] as T;
             }
             if (original is Material m) return new Material(m) as T;
@@ -158,7 +159,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var dst = new GameObject(src.isPrefab && src.transform.parent == null ? src.name + "(Clone)" : src.name);
+            var dst = new GameObject(src.name);
             map[src] = dst;
             map[src.transform] = dst.transform;
             dst.SetActiveSilently(src.activeSelf);

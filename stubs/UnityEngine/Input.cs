@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, D }
+    public enum KeyCode { Space, Return, Escape, UpArrow, D }
 
     public static class Input
     {

@@ -8,13 +8,11 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 left => new Vector3(-1, 0, 0);
-        public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 back => new Vector3(0, 0, -1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -49,7 +47,6 @@ namespace UnityEngine
     {
         internal Vector3 euler;
         public Vector3 eulerAngles => euler;
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e };
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
     }

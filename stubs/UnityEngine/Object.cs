@@ -25,10 +25,10 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj) { if (!(obj is null)) Host.destroyQueue.Add(obj); }
 
-        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null);
+        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = Host.Clone(original, null);
+            T copy = Host.Clone(original);
             Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
             if (t != null) { t.position = position; t.rotation = rotation; }
             return copy;
@@ -43,7 +43,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;

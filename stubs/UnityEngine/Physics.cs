@@ -9,15 +9,12 @@ namespace UnityEngine
     public enum RigidbodyConstraints
     {
         None = 0,
-        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
     public class Rigidbody : Component
     {
         internal Vector3 force;
-        public float mass { get; set; } = 1;
         public Vector3 velocity { get; set; }
         public RigidbodyConstraints constraints { get; set; }
         public bool freezeRotation
@@ -31,7 +28,6 @@ namespace UnityEngine
     public class PhysicMaterial : Object
     {
         public float dynamicFriction { get; set; } = 0.6f;
-        public float staticFriction { get; set; } = 0.6f;
     }
 
     public class Collider : Component, IClonable
@@ -42,7 +38,7 @@ namespace UnityEngine
         public Bounds bounds => new Bounds(transform.position, transform.localScale);
         /// <summary>The collider's own material.</summary>
         public PhysicMaterial material { get => own ??= new PhysicMaterial(); set => own = value; }
-        void IClonable.AfterClone() { if (own != null) own = new PhysicMaterial { dynamicFriction = own.dynamicFriction, staticFriction = own.staticFriction }; }
+        void IClonable.AfterClone() { if (own != null) own = new PhysicMaterial { dynamicFriction = own.dynamicFriction }; }
     }
 
     public static class Physics
@@ -87,10 +83,10 @@ namespace UnityEngine
                 if (g.isPrefab || !g.activeInHierarchy) continue;
                 var rb = g.GetComponent<Rigidbody>();
                 if (rb == null) continue;
-                Vector3 v = rb.velocity + rb.force / rb.mass * dt;
+                Vector3 v = rb.velocity + rb.force * dt;
                 rb.force = Vector3.zero;
                 for (int i = 0; i < 3; i++)
-                    if (((int)rb.constraints & (2 << i)) != 0) v[i] = 0;
+                    if (((int)rb.constraints & (2 << i)) != 0) v[i] = 0; // the x, y and z bits of FreezePosition
                 rb.velocity = v;
                 g.transform.position += v * dt;
                 var own = g.GetComponent<Collider>();

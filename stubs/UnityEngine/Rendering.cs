@@ -29,7 +29,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float range { get; set; } = 10;
-        public float intensity { get; set; } = 1;
     }
 
     public class Renderer : Component
@@ -38,18 +37,14 @@ namespace UnityEngine
         public Material material { get; set; } = new Material();
     }
 
-    public class Shader : Object { }
-
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Material() { }
-        public Material(Shader shader) { }
         public Material(Material source) { CopyPropertiesFromMaterial(source); }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.TryGetValue(name, out var c) ? c : Color.black;
         public void SetColor(string name, Color value) => colors[name] = value;
-        public bool HasProperty(string name) => colors.ContainsKey(name);
         /// <summary>Interpolates every colour of the two materials.</summary>
         public void Lerp(Material start, Material end, float t)
         {
@@ -85,7 +80,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft }
 
     public class GUIStyleState { public Color textColor { get; set; } }
 
@@ -161,10 +156,8 @@ namespace UnityEngine
         internal Gradient colorOverLife = new Gradient();
         internal MinMaxCurve velX, velY, velZ;
         public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-        public void Play() { isPlaying = true; isPaused = false; }
-        public void Pause() { isPlaying = false; isPaused = true; }
-        public void Stop() { isPlaying = false; isPaused = false; }
+        public void Play() => isPlaying = true;
+        public void Pause() => isPlaying = false;
         public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
         public VelocityOverLifetimeModule velocityOverLifetime => new VelocityOverLifetimeModule(this);
         public MainModule main => new MainModule(this);

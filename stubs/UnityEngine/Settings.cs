@@ -11,7 +11,6 @@ namespace UnityEngine
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteKey(string key) => prefs.Remove(key);
         public static void DeleteAll() => prefs.Clear();
-        public static void Save() { }
         public static void SetInt(string key, int value) => prefs[key] = value;
         public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void SetString(string key, string value) => prefs[key] = value;

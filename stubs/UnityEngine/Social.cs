@@ -15,10 +15,8 @@ namespace UnityEngine.SocialPlatforms
 
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    public class GameCenterPlatform
-    {
-        public static void ShowDefaultAchievementCompletionBanner(bool value) { }
-    }
+    /// <summary>Holds nothing: main_menu only names the namespace.</summary>
+    public class GameCenterPlatform { }
 }
 
 namespace UnityEngine
