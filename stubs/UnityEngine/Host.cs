@@ -38,8 +38,14 @@ namespace UnityEngine
         public static string SceneName => (pending ?? active).name;
 
         /// <summary>Host-only: keeps an object outside the scene (not found, not run, not hit) for Instantiate.</summary>
-        public static GameObject Prefab(GameObject g) { MarkPrefab(g.transform, true); return g; }
-        static void MarkPrefab(Transform t, bool value) { t.gameObject.isPrefab = value; foreach (var c in t.Children) MarkPrefab(c, value); }
+        public static GameObject Prefab(GameObject g) { MarkPrefab(g.transform); return g; }
+        static void MarkPrefab(Transform t) { t.gameObject.isPrefab = true; foreach (var c in t.Children) MarkPrefab(c); }
+
+        /// <summary>The scene's active objects, in creation order: what Find, Camera.main and physics see.</summary>
+        internal static IEnumerable<GameObject> InScene()
+        {
+            foreach (var g in objects.ToArray()) if (!g.isPrefab && g.activeInHierarchy) yield return g;
+        }
 
         /// <summary>Host-only: clicks a button, only where it is interactable and active.</summary>
         public static bool Click(Button b)
@@ -137,24 +143,14 @@ namespace UnityEngine
             else o.destroyed = true;
         }
 
-        internal static T Clone<T>(T original) where T : Object
+        internal static GameObject Clone(GameObject original)
         {
-            if (original is GameObject g)
-            {
-                var map = new Dictionary<object, object>();
-                var copy = CopyTree(g, map);
-                copy.name = g.name + "(Clone)";
-                foreach (var c in copy.GetComponentsAll()) Remap(c, map);
-                if (copy.activeInHierarchy) AwakeAll(copy);
-                return copy as T;
-            }
-            if (original is Component comp)
-            {
-                var go = Clone(comp.gameObject);
-                return go.components[comp.gameObject.components.IndexOf(comp)] as T;
-            }
-            if (original is Material m) return new Material(m) as T;
-            return original;
+            var map = new Dictionary<object, object>();
+            var copy = CopyTree(original, map);
+            copy.name = original.name + "(Clone)";
+            foreach (var c in copy.GetComponentsAll()) Remap(c, map);
+            if (copy.activeInHierarchy) AwakeAll(copy);
+            return copy;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)

@@ -2,7 +2,6 @@
 // MonoBehaviour and Transform, with the members the game's scripts call.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -25,12 +24,12 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj) { if (!(obj is null)) Host.destroyQueue.Add(obj); }
 
-        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original) => Host.Clone(original);
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            T copy = Host.Clone(original);
-            Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
+            GameObject copy = Host.Clone(original);
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             return copy;
         }
     }
@@ -87,8 +86,8 @@ namespace UnityEngine
         /// <summary>Active objects only, by name.</summary>
         public static GameObject Find(string name)
         {
-            foreach (var g in Host.objects)
-                if (g.name == name && !g.isPrefab && g.activeInHierarchy) return g;
+            foreach (var g in Host.InScene())
+                if (g.name == name) return g;
             return null;
         }
     }

@@ -45,9 +45,8 @@ namespace UnityEngine
     {
         static IEnumerable<Collider> Colliders()
         {
-            foreach (var g in Host.objects.ToArray())
+            foreach (var g in Host.InScene())
             {
-                if (g.isPrefab || !g.activeInHierarchy) continue;
                 var c = g.GetComponent<Collider>();
                 if (c != null && c.enabled) yield return c;
             }
@@ -78,9 +77,8 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var colliders = new List<Collider>(Colliders());
-            foreach (var g in Host.objects.ToArray())
+            foreach (var g in Host.InScene())
             {
-                if (g.isPrefab || !g.activeInHierarchy) continue;
                 var rb = g.GetComponent<Rigidbody>();
                 if (rb == null) continue;
                 Vector3 v = rb.velocity + rb.force * dt;

@@ -15,9 +15,8 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var g in Host.objects)
+                foreach (var g in Host.InScene())
                 {
-                    if (g.isPrefab || !g.activeInHierarchy) continue;
                     var c = g.GetComponent<Camera>();
                     if (c != null && c.enabled) return c;
                 }
