@@ -13,6 +13,6 @@ public class trail_script : MonoBehaviour {
     }
 	
 	void Update () {
-		
+		transform.position = ball.transform.position;
 	}
 }

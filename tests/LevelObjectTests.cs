@@ -147,6 +147,8 @@ public class LevelObjectTests : EngineTest
         Host.Frame(20);
         Assert.True(Scenes.Ball.transform.position.x > 4);
         Assert.Equal(Scenes.Ball.transform.position + new Vector3(1, 2, -3), light.transform.position);
-        Assert.NotNull(GameObject.Find("trail prefab(Clone)").GetComponent<trail_script>());
+        var trail = GameObject.Find("trail prefab(Clone)");
+        Assert.NotNull(trail.GetComponent<trail_script>());
+        Assert.Equal(Scenes.Ball.transform.position, trail.transform.position);
     }
 }
