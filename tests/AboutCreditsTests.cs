@@ -41,8 +41,7 @@ public class AboutCreditsTests : EngineTest
         a = GameObject.Find("about").GetComponent<about>();
         for (int i = 0; i < 10; i++) Host.Click(a.mad);
         Assert.Equal(3200, PlayerPrefs.GetInt("coin"));
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         Host.Click(a.back);
         Assert.Equal("scene0", Host.SceneName);
@@ -70,8 +69,7 @@ public class AboutCreditsTests : EngineTest
     {
         credits c = null;
         Scenes.Load("credits", 5, () => c = Scenes.Fill(new GameObject("credits").AddComponent<credits>()));
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         Host.Click(c.back);
         Assert.Equal("scene0", Host.SceneName);

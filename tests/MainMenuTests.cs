@@ -71,8 +71,7 @@ public class MainMenuTests : EngineTest
     public void EscapeQuits()
     {
         Load();
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.True(Application.quitRequested);
     }
 

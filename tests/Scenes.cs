@@ -19,6 +19,8 @@ public abstract class EngineTest
 /// </summary>
 public static class Scenes
 {
+    public static void Escape() { Input.SetKey(KeyCode.Escape, true); Host.Frame(); Input.SetKey(KeyCode.Escape, false); }
+
     public static GameObject Obj(string name, float x = 0, float y = 0, float z = 0)
     {
         var g = new GameObject(name);

@@ -22,8 +22,6 @@ public class SelectMenuTests : EngineTest
         PlayerPrefs.SetInt("secret", secret);
     }
 
-    static void Escape() { Input.SetKey(KeyCode.Escape, true); Host.Frame(); Input.SetKey(KeyCode.Escape, false); }
-
     [Fact]
     public void ModeSelectButtonsAndEscapeLoadTheirScenes()
     {
@@ -31,7 +29,7 @@ public class SelectMenuTests : EngineTest
         mode_select m = null;
         Scenes.Load("mode_select", 1, () => m = Scenes.Fill(new GameObject("modes").AddComponent<mode_select>()));
         Assert.Equal("200", m.coinText.text);
-        Escape();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         var scenes = new Dictionary<Button, string> { [m.levelsB] = "level_select", [m.endlessB] = "endless_select", [m.multiB] = "multi", [m.back] = "scene0" };
         foreach (var pair in scenes)
@@ -76,7 +74,7 @@ public class SelectMenuTests : EngineTest
         Host.Frame(60);
         Assert.Equal(0, ls.ch.transform.position.x, 1);
         Assert.Equal(1, PlayerPrefs.GetInt("page"));
-        Escape();
+        Scenes.Escape();
         Assert.Equal("mode_select", Host.SceneName);
         Host.Click(ls.buttons[5]);
         Assert.Equal("scene5", Host.SceneName);
@@ -135,7 +133,7 @@ public class SelectMenuTests : EngineTest
     {
         var e = LoadEndless(First(60));
         Assert.Equal("200", e.coinText.text);
-        Escape();
+        Scenes.Escape();
         Assert.Equal("mode_select", Host.SceneName);
         foreach (var v in Variants(e))
         {

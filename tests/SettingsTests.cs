@@ -66,8 +66,7 @@ public class SettingsTests : EngineTest
         Assert.Equal(900, PlayerPrefs.GetInt("coin"));
         Assert.Equal(1, PlayerPrefs.GetInt("have3"));
 
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         Host.Click(s.back);
         Assert.Equal("scene0", Host.SceneName);

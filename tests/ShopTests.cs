@@ -31,8 +31,7 @@ public class ShopTests : EngineTest
         shop m = null;
         Scenes.Load("shop", 1, () => m = Scenes.Fill(new GameObject("shop").AddComponent<shop>()));
         Assert.Equal("200", m.coinText.text);
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         var scenes = new Dictionary<Button, string> { [m.skinsB] = "skins", [m.trailsB] = "trails", [m.coinB] = "get coin", [m.back] = "scene0" };
         foreach (var pair in scenes)
@@ -86,8 +85,7 @@ public class ShopTests : EngineTest
         Assert.Equal(coin2, peak);
         Assert.Equal(40, end);
         Assert.Equal(coin1, rest);
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("shop", Host.SceneName);
     }
 

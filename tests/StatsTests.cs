@@ -19,8 +19,7 @@ public class StatsTests : EngineTest
         Assert.Equal("overall score: 163", st.score.text);
         Assert.Equal("spin: 42", st.spin.text);
         Assert.Equal("normal: 0", st.standard.text);
-        Input.SetKey(KeyCode.Escape, true);
-        Host.Frame();
+        Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         Host.Click(st.back);
         Assert.Equal("scene0", Host.SceneName);
