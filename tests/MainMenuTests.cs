@@ -57,11 +57,7 @@ public class MainMenuTests : EngineTest
         Assert.Equal(new[] { "leaderboard", "achievements" }, Social.shown);
 
         var scenes = new Dictionary<Button, string> { [m.playB] = "mode_select", [m.optionB] = "settings", [m.shopB] = "shop", [m.about] = "about" };
-        foreach (var pair in scenes)
-        {
-            Host.Click(pair.Key);
-            Assert.Equal(pair.Value, Host.SceneName);
-        }
+        Scenes.ClickEach(scenes);
         Assert.False(Application.quitRequested);
         Host.Click(m.exitB);
         Assert.True(Application.quitRequested);

@@ -21,6 +21,15 @@ public static class Scenes
 {
     public static void Escape() { Input.SetKey(KeyCode.Escape, true); Host.Frame(); Input.SetKey(KeyCode.Escape, false); }
 
+    public static void ClickEach(Dictionary<Button, string> scenes)
+    {
+        foreach (var pair in scenes)
+        {
+            Host.Click(pair.Key);
+            Xunit.Assert.Equal(pair.Value, Host.SceneName);
+        }
+    }
+
     public static GameObject Obj(string name, float x = 0, float y = 0, float z = 0)
     {
         var g = new GameObject(name);

@@ -32,11 +32,7 @@ public class SelectMenuTests : EngineTest
         Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         var scenes = new Dictionary<Button, string> { [m.levelsB] = "level_select", [m.endlessB] = "endless_select", [m.multiB] = "multi", [m.back] = "scene0" };
-        foreach (var pair in scenes)
-        {
-            Host.Click(pair.Key);
-            Assert.Equal(pair.Value, Host.SceneName);
-        }
+        Scenes.ClickEach(scenes);
     }
 
     static List<GameObject> markers;

@@ -34,11 +34,7 @@ public class ShopTests : EngineTest
         Scenes.Escape();
         Assert.Equal("main_menu", Host.SceneName);
         var scenes = new Dictionary<Button, string> { [m.skinsB] = "skins", [m.trailsB] = "trails", [m.coinB] = "get coin", [m.back] = "scene0" };
-        foreach (var pair in scenes)
-        {
-            Host.Click(pair.Key);
-            Assert.Equal(pair.Value, Host.SceneName);
-        }
+        Scenes.ClickEach(scenes);
     }
 
     static skins LoadSkins(int coin)
