@@ -228,6 +228,7 @@ public class Endless : MonoBehaviour
         ballScript.respawned = 1;
         ballScript.gameOver = false;
         flag = false;
+        delay = 0;
         ui.continueB.interactable = false;
     }
 

@@ -15,6 +15,8 @@ public class ball_script : MonoBehaviour
     [SerializeField] public float speed;
     private Rigidbody rb;
     public bool firstFrame = true;
+    // A tap released on a frame with no physics step is kept for the next step.
+    bool tapped, stepped;
     private Collider cl;
     private float fade_time = 120;
     private float fcnt = 1;
@@ -130,6 +132,10 @@ public class ball_script : MonoBehaviour
         // "level07".
         if(cur.Length == 1) cur = "0" + cur;
     }
+    void Update(){
+        if (!stepped && ((!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow))) tapped = true;
+        stepped = false;
+    }
     void FixedUpdate(){
         frame++;
         // Runs before the pause check, so the scene fade continues while paused.
@@ -149,7 +155,7 @@ public class ball_script : MonoBehaviour
                 rb.AddForce(new Vector3(0, gravity, 0)); rb.velocity = new Vector3(0, rb.velocity.y, 0);
                 // Touches or clicks in the top sixth of the saved screen height are ignored,
                 // leaving that strip for UI buttons.
-                if ((!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)) {
+                if (tapped || (!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)) {
                     playTrail(); rb.velocity = new Vector3(speed, 0, 0); started = true;
                     if(!AS.isPlaying) AS.Play();
                 }
@@ -303,13 +309,14 @@ public class ball_script : MonoBehaviour
         }
         // When paused, Escape resumes; flag then blocks the pause line below from firing on the
         // same press.
-        if (paused && flag && (Input.GetKeyDown(KeyCode.Escape)) && !cs.free_cam) {resume(); flag = false;}
-        if (flag && (Input.GetKeyDown(KeyCode.Escape))) {pause(); flag = false;}
+        if (paused && flag && (Input.GetKey(KeyCode.Escape)) && !cs.free_cam) {resume(); flag = false;}
+        if (flag && (Input.GetKey(KeyCode.Escape))) {pause(); flag = false;}
         // flag is set again only on release, so holding Escape toggles once.
-        if ((Input.GetKeyUp(KeyCode.Escape)))
+        if (!Input.GetKey(KeyCode.Escape))
         {
             flag = true;
         }
+        tapped = false; stepped = true;
     }
 
     public void jump(){

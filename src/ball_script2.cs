@@ -43,6 +43,8 @@ public class ball_script2 : MonoBehaviour {
 	private float particle_time;
 	private float fade_time;
 	private bool flag;
+	// A tap released on a frame with no physics step is kept for the next step.
+	private bool tapped, stepped;
 
 
 	void Start () {
@@ -73,6 +75,12 @@ public class ball_script2 : MonoBehaviour {
 			explode_particle = GameObject.Find("explode_effect").GetComponent<ParticleSystem>();
 	}
 
+	void Update () {
+		if(!stepped && (Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)))
+			tapped = true;
+		stepped = false;
+	}
+
 	void FixedUpdate () {
 		if(!paused && !cs.free_cam){
 			if(IsGrounded())
@@ -82,7 +90,7 @@ public class ball_script2 : MonoBehaviour {
 				rb.AddForce (new Vector3 (0, gravity, 0));
 				rb.velocity = new Vector3 (0, rb.velocity.y, 0);
 				//changes direction and starts
-				if(Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)){
+				if(tapped || Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)){
 					// The first move is purely horizontal; gravity takes over on the following
 					// steps.
 					rb.velocity = new Vector3 (speed, 0, 0);
@@ -192,6 +200,7 @@ public class ball_script2 : MonoBehaviour {
 		}
 		if(Input.GetKeyUp(KeyCode.Escape))
 			flag = true;
+		tapped = false; stepped = true;
 	}
 
 	/// <summary>

@@ -48,7 +48,7 @@ public class ending : MonoBehaviour {
         {
             SceneManager.LoadScene(0);
         }
-        if(c<4.1f && c >3.9f)
+        if(c<4.1f && c >3.9f && !AS.isPlaying)
         {
             AS.volume = PlayerPrefs.GetFloat("musicV");
             AS.Play();

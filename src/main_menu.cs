@@ -117,7 +117,7 @@ public class main_menu : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape)) Application.Quit();
+        if (Input.GetKeyDown(KeyCode.Escape)) Application.Quit();
 
         //always set the volume of the audo source to the same one as the music volume
         AS.volume = PlayerPrefs.GetFloat("musicV");

@@ -21,7 +21,6 @@ public class mode_select : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held, not just the first.
-        if (Input.GetKey(KeyCode.Escape)) SceneManager.LoadScene("main_menu");
+        if (Input.GetKeyDown(KeyCode.Escape)) SceneManager.LoadScene("main_menu");
     }
 }

@@ -4,7 +4,7 @@ public class screenshot : MonoBehaviour
 {
 	void OnPostRender()
 	{
-		if (Input.GetKey(KeyCode.D))
+		if (Input.GetKeyDown(KeyCode.D))
 		{
 			takeScreen ();
 		}

@@ -22,6 +22,6 @@ public class shop : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape)) SceneManager.LoadScene("main_menu");
+        if (Input.GetKeyDown(KeyCode.Escape)) SceneManager.LoadScene("main_menu");
     }
 }

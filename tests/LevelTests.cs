@@ -52,7 +52,9 @@ public class LevelTests : EngineTest
             var ball = Scenes.Ball;
             Host.Frame(20);
             Assert.Equal(0, ball.transform.position.x);
-            Scenes.Tap();
+            Input.SetKey(KeyCode.Space, true); Host.Frame();
+            Input.SetKey(KeyCode.Space, false); Host.Frame(1, 0); // released on a frame with no physics step
+            Host.Frame();
             Assert.Equal(10, Body.velocity.x);
             Input.SetKey(KeyCode.Space, true);
             Host.Frame();
@@ -124,9 +126,9 @@ public class LevelTests : EngineTest
         Assert.Equal(v, Body.velocity);
         Assert.False(UI.pausePanel.activeSelf);
 
-        Input.SetKey(KeyCode.Escape, true); Host.Frame();
+        Input.SetKey(KeyCode.Escape, true); Host.Frame(1, 0); Host.Frame(); // pressed and released on frames with no physics step
         Assert.True(Scenes.BallScript.paused);
-        Input.SetKey(KeyCode.Escape, false); Host.Frame();
+        Input.SetKey(KeyCode.Escape, false); Host.Frame(1, 0); Host.Frame();
         Input.SetKey(KeyCode.Escape, true); Host.Frame();
         Assert.False(Scenes.BallScript.paused);
         Assert.Equal(10, Body.velocity.x);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -64,9 +65,18 @@ public class MainMenuTests : EngineTest
     }
 
     [Fact]
-    public void EscapeQuits()
+    public void EscapeQuitsButAnEscapeHeldFromModeSelectDoesNot()
     {
         Load();
+        Host.AddScene("mode_select", () => Scenes.Fill(new GameObject("modes").AddComponent<mode_select>()));
+        SceneManager.LoadScene("mode_select");
+        Host.Frame();
+        Input.SetKey(KeyCode.Escape, true);
+        Host.Frame(3);
+        Assert.Equal("main_menu", Host.SceneName);
+        Assert.False(Application.quitRequested);
+        Input.SetKey(KeyCode.Escape, false);
+        Host.Frame();
         Scenes.Escape();
         Assert.True(Application.quitRequested);
     }

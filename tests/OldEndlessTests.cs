@@ -104,7 +104,9 @@ public class OldEndlessTests : EngineTest
         Assert.Equal(0, t.position.x);
         Assert.False(b.started);
 
-        Scenes.Tap();
+        Input.SetKey(KeyCode.Space, true); Host.Frame();
+        Input.SetKey(KeyCode.Space, false); Host.Frame(1, 0); // released on a frame with no physics step
+        Host.Frame();
         Assert.True(b.started);
         Host.Frame(50);
         Assert.InRange(t.position.x, 10, 11);

@@ -14,7 +14,7 @@ public class ToolsTests : EngineTest
     }
 
     [Fact]
-    public void HoldingDWritesANumberedPng()
+    public void EachPressOfDWritesOneNumberedPng()
     {
         string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), old = Directory.GetCurrentDirectory();
         Directory.CreateDirectory(Path.Combine(dir, "D:/project1/scr"));
@@ -28,6 +28,9 @@ public class ToolsTests : EngineTest
             Assert.Equal(0, PlayerPrefs.GetInt("scr"));
             Input.SetKey(KeyCode.D, true);
             Host.Frame(2);
+            Assert.Equal(1, PlayerPrefs.GetInt("scr"));
+            Input.SetKey(KeyCode.D, false); Host.Frame();
+            Input.SetKey(KeyCode.D, true); Host.Frame();
             Assert.Equal(2, PlayerPrefs.GetInt("scr"));
             byte[] png = File.ReadAllBytes("D:/project1/scr/2.png");
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);

@@ -55,16 +55,16 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Host-only: runs frames: a pending load, Start, FixedUpdate, physics, Update, LateUpdate, OnPostRender, OnGUI, Destroy.</summary>
-        public static void Frame(int count = 1)
+        /// <summary>Host-only: runs frames: a pending load, Start, FixedUpdate, physics, Update, LateUpdate, OnPostRender, OnGUI, Destroy.
+        /// steps 0 runs a frame with no physics step, as a frame rate above the physics rate does.</summary>
+        public static void Frame(int count = 1, int steps = 1)
         {
             for (int n = 0; n < count; n++)
             {
                 if (pending != null) LoadPending();
                 GUI.labels.Clear();
                 Run("Start");
-                Run("FixedUpdate");
-                Physics.Step(Time.fixedDeltaTime);
+                for (int s = 0; s < steps; s++) { Run("FixedUpdate"); Physics.Step(Time.fixedDeltaTime); }
                 Run("Update");
                 Run("LateUpdate");
                 Run("OnPostRender", b => b.GetComponent<Camera>() != null);
