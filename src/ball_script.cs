@@ -132,8 +132,9 @@ public class ball_script : MonoBehaviour
         // "level07".
         if(cur.Length == 1) cur = "0" + cur;
     }
+    bool TapReleased() => (!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow);
     void Update(){
-        if (!stepped && ((!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow))) tapped = true;
+        if (!stepped && TapReleased()) tapped = true;
         stepped = false;
     }
     void FixedUpdate(){
@@ -155,7 +156,7 @@ public class ball_script : MonoBehaviour
                 rb.AddForce(new Vector3(0, gravity, 0)); rb.velocity = new Vector3(0, rb.velocity.y, 0);
                 // Touches or clicks in the top sixth of the saved screen height are ignored,
                 // leaving that strip for UI buttons.
-                if (tapped || (!jumpDisable && (Input.mousePosition.y< PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0))) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)) {
+                if (tapped || TapReleased()) {
                     playTrail(); rb.velocity = new Vector3(speed, 0, 0); started = true;
                     if(!AS.isPlaying) AS.Play();
                 }

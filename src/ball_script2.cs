@@ -75,8 +75,12 @@ public class ball_script2 : MonoBehaviour {
 			explode_particle = GameObject.Find("explode_effect").GetComponent<ParticleSystem>();
 	}
 
+	bool TapReleased() {
+		return Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow);
+	}
+
 	void Update () {
-		if(!stepped && (Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)))
+		if(!stepped && TapReleased())
 			tapped = true;
 		stepped = false;
 	}
@@ -90,7 +94,7 @@ public class ball_script2 : MonoBehaviour {
 				rb.AddForce (new Vector3 (0, gravity, 0));
 				rb.velocity = new Vector3 (0, rb.velocity.y, 0);
 				//changes direction and starts
-				if(tapped || Input.mousePosition.y<PlayerPrefs.GetInt("res_y")*5/6 && Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.UpArrow)){
+				if(tapped || TapReleased()){
 					// The first move is purely horizontal; gravity takes over on the following
 					// steps.
 					rb.velocity = new Vector3 (speed, 0, 0);

@@ -52,8 +52,7 @@ public class LevelTests : EngineTest
             var ball = Scenes.Ball;
             Host.Frame(20);
             Assert.Equal(0, ball.transform.position.x);
-            Input.SetKey(KeyCode.Space, true); Host.Frame();
-            Input.SetKey(KeyCode.Space, false); Host.Frame(1, 0); // released on a frame with no physics step
+            Scenes.Tap(KeyCode.Space, 0); // released on a frame with no physics step
             Host.Frame();
             Assert.Equal(10, Body.velocity.x);
             Input.SetKey(KeyCode.Space, true);

@@ -104,8 +104,7 @@ public class OldEndlessTests : EngineTest
         Assert.Equal(0, t.position.x);
         Assert.False(b.started);
 
-        Input.SetKey(KeyCode.Space, true); Host.Frame();
-        Input.SetKey(KeyCode.Space, false); Host.Frame(1, 0); // released on a frame with no physics step
+        Scenes.Tap(KeyCode.Space, 0); // released on a frame with no physics step
         Host.Frame();
         Assert.True(b.started);
         Host.Frame(50);

@@ -158,11 +158,11 @@ public static class Scenes
         Add<Image>("Panel_pause");
     }
 
-    /// <summary>Taps to start: Space pressed for one frame and released the next.</summary>
-    public static void Tap(KeyCode key = KeyCode.Space)
+    /// <summary>Taps to start: Space pressed for one frame and released the next, on a frame with releaseSteps physics steps.</summary>
+    public static void Tap(KeyCode key = KeyCode.Space, int releaseSteps = 1)
     {
         Input.SetKey(key, true); Host.Frame();
-        Input.SetKey(key, false); Host.Frame();
+        Input.SetKey(key, false); Host.Frame(1, releaseSteps);
     }
 
     public static GameObject Ball => GameObject.Find("ball");
