@@ -255,19 +255,18 @@ public class ball_script : MonoBehaviour
                 // For 20 physics steps after a gravity flip, the side checks below are skipped.
                 if (gravity != previous_gravity) { gravityCooldown = 20; } previous_gravity = gravity;
                 if (gravityCooldown > 0) { gravityCooldown--; }
-                var pos_up = new Vector3(transform.position.x, transform.position.y - 0.25f, transform.position.z);
-                var pos_down = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);
+                var pos_low = new Vector3(transform.position.x, transform.position.y - 0.25f, transform.position.z);
+                var pos_high = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);
                 var pos_left = new Vector3(transform.position.x - 0.2f, transform.position.y, transform.position.z);
                 var pos_right = new Vector3(transform.position.x + 0.2f, transform.position.y, transform.position.z);
                 var pos_third = new Vector3(transform.position.x, transform.position.y -0.33f, transform.position.z);
                 
-                // The name pos_up is misleading: this point is 0.25 below centre, and
-                // -Vector3.left points forward along +x. A blocking hit ahead while in the air
-                // ends the run.
-                if(!IsGrounded() && Physics.Raycast(pos_up, -Vector3.left, distToGround + 0.1f)) {Debug.Log(111111);gameOver = true;}
+                // pos_low is 0.25 below centre, and -Vector3.left points forward along +x. A
+                // blocking hit ahead while in the air ends the run.
+                if(!IsGrounded() && Physics.Raycast(pos_low, -Vector3.left, distToGround + 0.1f)) {Debug.Log(111111);gameOver = true;}
 
                 // A hit ahead from the upper point ends the run even when grounded.
-                if (Physics.Raycast(pos_down, -Vector3.left, distToGround + 0.1f)) {Debug.Log(222222); gameOver = true;}
+                if (Physics.Raycast(pos_high, -Vector3.left, distToGround + 0.1f)) {Debug.Log(222222); gameOver = true;}
 
                 // Leaving the band between minH and maxH counts as falling.
                 if (transform.position.y < minH || transform.position.y > maxH) {Debug.Log(333333); gameOver = true;}
@@ -408,13 +407,13 @@ public class ball_script : MonoBehaviour
 			colorModule.color = gradient;
         }
         if(tr.GetComponent<TrailRenderer>() != null){
-            var GO = tr.GetComponent<TrailRenderer>();
-			var colorKeys = GO.colorGradient.alphaKeys;
+            var trailRenderer = tr.GetComponent<TrailRenderer>();
+			var colorKeys = trailRenderer.colorGradient.alphaKeys;
             if(colorKeys[0].alpha > 0){
                 for (var i = 0; i < colorKeys.Length; i++){
                     colorKeys[i] = new GradientAlphaKey(colorKeys[i].alpha - particleFadeSpeed, colorKeys[i].time);
                 }
-                var gradient = new Gradient(); gradient.SetKeys(GO.colorGradient.colorKeys, colorKeys); GO.colorGradient = gradient;
+                var gradient = new Gradient(); gradient.SetKeys(trailRenderer.colorGradient.colorKeys, colorKeys); trailRenderer.colorGradient = gradient;
             }
             else tr.GetComponent<TrailRenderer>().enabled = false;
         }

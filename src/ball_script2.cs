@@ -132,8 +132,8 @@ public class ball_script2 : MonoBehaviour {
 					gravityFlipCooldown--;
 
 				//creating vertical points
-				Vector3 top_raycast = new Vector3 (transform.position.x, transform.position.y - 0.25f, transform.position.z);
-				Vector3 bot_raycast = new Vector3 (transform.position.x, transform.position.y + 0.25f, transform.position.z);
+				Vector3 low_raycast = new Vector3 (transform.position.x, transform.position.y - 0.25f, transform.position.z);
+				Vector3 high_raycast = new Vector3 (transform.position.x, transform.position.y + 0.25f, transform.position.z);
 
 				//creating horizontal points
 				Vector3 behind_raycast = new Vector3 (transform.position.x - 0.2f, transform.position.y, transform.position.z);
@@ -144,12 +144,12 @@ public class ball_script2 : MonoBehaviour {
 
 				// The front probe only counts while airborne, so running along the ground does not
 				// trigger it.
-				if(!IsGrounded() && Physics.Raycast(top_raycast, -Vector3.left, distToGround + 0.1f)){
+				if(!IsGrounded() && Physics.Raycast(low_raycast, -Vector3.left, distToGround + 0.1f)){
 					Debug.Log(111111);
 					gameOver = true;
 				}
 
-				if(Physics.Raycast(bot_raycast, -Vector3.left, distToGround + 0.1f)){
+				if(Physics.Raycast(high_raycast, -Vector3.left, distToGround + 0.1f)){
 					Debug.Log(222222);
 					gameOver = true;
 				}

@@ -33,15 +33,15 @@ public class jump_cube : MonoBehaviour
                 bs.groundH = ball.transform.position.y;
 
                 var parsys = Instantiate(particle, transform.position, transform.rotation);
-                var dummy = parsys.GetComponent<ParticleSystem>();
+                var particles = parsys.GetComponent<ParticleSystem>();
                 // When gravity is positive, the particles are given negative gravity so they fall
                 // the other way.
                 if (bs.gravity > 0)
                 {
-                    var temp = dummy.main;
-                    temp.gravityModifier = -1.5f;
+                    var main = particles.main;
+                    main.gravityModifier = -1.5f;
                 }
-                dummy.Play();
+                particles.Play();
 
                 // flag, together with SetActive(false), keeps this jump from firing twice.
                 flag = true;

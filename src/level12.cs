@@ -32,10 +32,10 @@ public class level12 : MonoBehaviour
         magic_moves.popText(ball, PopupText, bs.ball_start_pos-1, bs.ball_start_pos+3);
         magic_moves.popText(ball, PopupTextTwo, bs.ball_start_pos - 1, bs.ball_start_pos + 3);
         magic_moves.popText(ball, PopupTextThree, 454f, 464f);
-        // A, k and k1 are only read by the Platform11 to Platform16 calls below; changing k1
-        // changes the last argument of all six.
-        float A= 33.75f, k= 27f;
-        float k1= 15f;
+        // targetX, startX and speed are only read by the Platform11 to Platform16 calls below;
+        // changing speed changes the last argument of all six.
+        float targetX= 33.75f, startX= 27f;
+        float speed= 15f;
         magic_moves.move(ball, Platform8, "down", -1f, 5f, 15f);
         magic_moves.move(ball, Platform2, "down", -2f, 5f, 15f);
 
@@ -45,16 +45,16 @@ public class level12 : MonoBehaviour
         magic_moves.move(ball, Platform4, "top", 1f, 9f, 15f);
 
         magic_moves.move(ball, Platform10, "down", -1f,  26f,  15f);
-        // Platform11 alone uses "right", with A and k as its two position arguments, following the
-        // same order used for "left" moves elsewhere.
-        magic_moves.move(ball, Platform11, "right",  A,  k,  k1);
+        // Platform11 alone uses "right", with targetX and startX as its two position arguments,
+        // following the same order used for "left" moves elsewhere.
+        magic_moves.move(ball, Platform11, "right",  targetX,  startX,  speed);
         // Platforms 12 to 16 start one unit of x apart (28 to 32) with offsets 1, 2, 3, 2, 1, so
         // the offsets rise and fall across the row.
-        magic_moves.move(ball, Platform12, "top", 1f,  28f,  k1);
-        magic_moves.move(ball, Platform13, "top", 2f,  29f,  k1);
-        magic_moves.move(ball, Platform14, "top", 3f,  30f,  k1);
-        magic_moves.move(ball, Platform15, "top", 2f,  31f,  k1);
-        magic_moves.move(ball, Platform16, "top", 1f,  32f,  k1);
+        magic_moves.move(ball, Platform12, "top", 1f,  28f,  speed);
+        magic_moves.move(ball, Platform13, "top", 2f,  29f,  speed);
+        magic_moves.move(ball, Platform14, "top", 3f,  30f,  speed);
+        magic_moves.move(ball, Platform15, "top", 2f,  31f,  speed);
+        magic_moves.move(ball, Platform16, "top", 1f,  32f,  speed);
 
         magic_moves.move(ball, Platform19, "down", 2f,  50f,  15f);
         magic_moves.move(ball, Platform24, "top", 1f,  57f,  15f);
