@@ -112,7 +112,7 @@ public class Endless : MonoBehaviour
                 // XP is paid only for the distance beyond the previous best: best 200, x 250 and
                 // rate 0.5 give 25.
                 if(x>PlayerPrefs.GetInt(bestName)){
-                    PlayerPrefs.SetInt("xp", PlayerPrefs.GetInt("xp") + (int)((float)PlayerPrefs.GetFloat(xpName)*((int)x - PlayerPrefs.GetInt(bestName))));
+                    PlayerPrefs.SetInt("xp", PlayerPrefs.GetInt("xp") + (int)(PlayerPrefs.GetFloat(xpName)*((int)x - PlayerPrefs.GetInt(bestName))));
 
                     PlayerPrefs.SetInt(bestName, (int)x);
                 }

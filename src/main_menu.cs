@@ -24,7 +24,6 @@ public class main_menu : MonoBehaviour
     public List<int> levels_coin;//hold the coin that should be given when you complete multi mode levels
     public List<int> levels_xp;//hold the xp that should be given when you complete multi mode levels (x5)
     public GameObject res; //the resolution reference
-    private string s, ss;
 
 
 
@@ -139,10 +138,8 @@ public class main_menu : MonoBehaviour
         // levels_xp needs at least as many entries as levels_coin, or this loop throws.
         for (int i = 0; i < levels_coin.Count; i++)
         {
-            s = "lc" + i;
-            PlayerPrefs.SetInt(s, levels_coin[i]);
-            s = "lx" + i;
-            PlayerPrefs.SetInt(s, levels_xp[i]);
+            PlayerPrefs.SetInt("lc" + i, levels_coin[i]);
+            PlayerPrefs.SetInt("lx" + i, levels_xp[i]);
         }
 
         // These are per-mode multipliers, stored under the mode name plus _coin or _xp.

@@ -37,8 +37,8 @@ public class stats : MonoBehaviour
     public static int get_completed_count()
     {
         int k = 0;
-        string s = "" + PlayerPrefs.GetString("s");
-        for (int i = 1; i < s.Length; i++) if ((int)s[i] - 48 < 5) k++;
+        string s = PlayerPrefs.GetString("s");
+        for (int i = 1; i < s.Length; i++) if (s[i] < '5') k++;
         return k;
     }
     public static int get_death_count()
