@@ -117,6 +117,7 @@ namespace UnityEngine
         public GradientColorKey[] colorKeys { get => (GradientColorKey[])colors.Clone(); set => colors = (GradientColorKey[])value.Clone(); }
         public GradientAlphaKey[] alphaKeys { get => (GradientAlphaKey[])alphas.Clone(); set => alphas = (GradientAlphaKey[])value.Clone(); }
         public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
+        internal Gradient Copy() { var c = new Gradient(); c.SetKeys(colors, alphas); return c; }
     }
 
     public struct Keyframe
@@ -145,9 +146,8 @@ namespace UnityEngine
         Gradient gradient = new Gradient();
         public bool enabled { get; set; } = true;
         /// <summary>A copy, as Unity hands out.</summary>
-        public Gradient colorGradient { get => Copy(gradient); set => gradient = Copy(value); }
-        static Gradient Copy(Gradient g) { var c = new Gradient(); c.SetKeys(g.colorKeys, g.alphaKeys); return c; }
-        void IClonable.AfterClone() => gradient = Copy(gradient);
+        public Gradient colorGradient { get => gradient.Copy(); set => gradient = value.Copy(); }
+        void IClonable.AfterClone() => gradient = gradient.Copy();
     }
 
     public class ParticleSystem : Component, IClonable
@@ -161,7 +161,7 @@ namespace UnityEngine
         public VelocityOverLifetimeModule velocityOverLifetime => new VelocityOverLifetimeModule(this);
         public MainModule main => new MainModule(this);
         internal MinMaxCurve gravity;
-        void IClonable.AfterClone() { var g = new Gradient(); g.SetKeys(colorOverLife.colorKeys, colorOverLife.alphaKeys); colorOverLife = g; }
+        void IClonable.AfterClone() => colorOverLife = colorOverLife.Copy();
 
         public struct MinMaxGradient
         {
@@ -195,8 +195,8 @@ namespace UnityEngine
             internal ColorOverLifetimeModule(ParticleSystem s) { system = s; }
             public MinMaxGradient color
             {
-                get { var g = new Gradient(); g.SetKeys(system.colorOverLife.colorKeys, system.colorOverLife.alphaKeys); return g; }
-                set { var g = new Gradient(); g.SetKeys(value.gradient.colorKeys, value.gradient.alphaKeys); system.colorOverLife = g; }
+                get => system.colorOverLife.Copy();
+                set => system.colorOverLife = value.gradient.Copy();
             }
         }
 
