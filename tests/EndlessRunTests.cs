@@ -85,7 +85,7 @@ public class EndlessRunTests : EngineTest
         Scenes.Tap();
         Host.Frame(100);
         Assert.Equal("score: " + (int)Scenes.Ball.transform.position.x, UI.total_distance.text);
-        for (int i = 0; i < 2000 && !Scenes.BallScript.gameOver; i++) Host.Frame();
+        Scenes.RunUntil(() => Scenes.BallScript.gameOver, 2000);
         Host.Frame();
         float x = Scenes.Ball.transform.position.x;
         Assert.InRange(x, 240, 250);
@@ -106,7 +106,7 @@ public class EndlessRunTests : EngineTest
         Assert.Equal(-100, Scenes.Ball.transform.position.y, 1); // landed on the fresh straight
         Scenes.Cube("wall2", x + 30, -99, 1, 2);
         Scenes.Tap();
-        for (int i = 0; i < 500 && !Scenes.BallScript.gameOver; i++) Host.Frame();
+        Scenes.RunUntil(() => Scenes.BallScript.gameOver, 500);
         Host.Frame();
         float x2 = Scenes.Ball.transform.position.x;
         Assert.InRange(x2, x + 20, x + 30);

@@ -7,7 +7,6 @@ public class LevelObjectTests : EngineTest
     static void Level(Action build) => Scenes.Load("level5", 5, () => { Scenes.Level(); build(); });
     static Rigidbody Body => Scenes.Ball.GetComponent<Rigidbody>();
     static AudioSource Sfx => GameObject.Find("sfx").GetComponent<AudioSource>();
-    static void Until(Func<bool> done) { for (int i = 0; i < 300 && !done(); i++) Host.Frame(); }
 
     [Theory, InlineData(-25f), InlineData(25f)]
     public void BoostPadSetsItsSpeedJumpsWithInputAndSoundsOnce(float gravity)
@@ -23,7 +22,7 @@ public class LevelObjectTests : EngineTest
         Scenes.BallScript.jumpDisable = true;
         Scenes.Tap();
         Input.SetKey(KeyCode.Space, true);
-        Until(() => Body.velocity.x > 15);
+        Scenes.RunUntil(() => Body.velocity.x > 15, 300);
         Assert.Equal(20, Body.velocity.x);
         Assert.Equal(-Math.Sign(gravity) * 11f, Body.velocity.y, 3);
         Assert.Same(clip, Sfx.clip);
@@ -38,7 +37,7 @@ public class LevelObjectTests : EngineTest
         Level(() => { var s = Scenes.Cube("shoot", 10, -0.5f, 2, 1).AddComponent<shoot>(); s.speed = 15; });
         var jump = GameObject.Find("sfx").GetComponent<sfx_manager>().JumpSound = new AudioClip();
         Scenes.Tap();
-        Until(() => Body.velocity.y > 1);
+        Scenes.RunUntil(() => Body.velocity.y > 1, 300);
         Assert.Equal(14.5f, Body.velocity.y, 3);
         Assert.Same(jump, Sfx.clip);
         Assert.Equal(1f, Sfx.volume);
@@ -51,7 +50,7 @@ public class LevelObjectTests : EngineTest
         var bs = Scenes.BallScript;
         var cs = Camera.main.GetComponent<camera_script>();
         Scenes.Tap();
-        Until(() => bs.gravity > 0);
+        Scenes.RunUntil(() => bs.gravity > 0, 300);
         Assert.Equal(25, bs.gravity);
         Assert.True(cs.gravity_inverse && cs.follow);
         Assert.Equal(60, bs.gravityCooldown);

@@ -25,12 +25,6 @@ public class LevelTests : EngineTest
     static levelsUI UI => Camera.main.GetComponent<levelsUI>();
     static Rigidbody Body => Scenes.Ball.GetComponent<Rigidbody>();
 
-    static void RunUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++) Host.Frame();
-        Assert.True(done());
-    }
-
     [Fact]
     public void ATapStartsTheRunWallsAndFallsEndItAndTheFinishPaysOnce()
     {
@@ -62,7 +56,7 @@ public class LevelTests : EngineTest
             Assert.True(Body.velocity.y < 11); // no jump in the air
             Input.SetKey(KeyCode.Space, false);
 
-            RunUntil(() => Scenes.BallScript.gameOver);
+            Scenes.RunUntil(() => Scenes.BallScript.gameOver);
             Assert.InRange(ball.transform.position.x, 28, 29.5f);
             Host.Frame();
             Assert.True(GameObject.Find("explode_effect").GetComponent<ParticleSystem>().isPlaying);
@@ -76,14 +70,14 @@ public class LevelTests : EngineTest
             Assert.NotSame(ball, Scenes.Ball);
 
             Scenes.Tap();
-            RunUntil(() => Scenes.BallScript.gameOver);
+            Scenes.RunUntil(() => Scenes.BallScript.gameOver);
             Assert.True(Scenes.Ball.transform.position.y < -6);
             Host.Frame(125);
             Assert.Equal(2, PlayerPrefs.GetInt("d18"));
             Assert.Equal(2, PlayerPrefs.GetInt("deaths"));
 
             Scenes.Tap();
-            RunUntil(() => UI.victoryPanel.activeSelf);
+            Scenes.RunUntil(() => UI.victoryPanel.activeSelf);
             Assert.True(Scenes.Ball.transform.position.x >= 69.39f);
             Host.Frame(5);
             Assert.Equal(230, PlayerPrefs.GetInt("coin"));
@@ -102,7 +96,7 @@ public class LevelTests : EngineTest
         UnityEngine.SceneManagement.SceneManager.LoadScene(L);
         Host.Frame();
         Scenes.Tap();
-        RunUntil(() => UI.victoryPanel.activeSelf);
+        Scenes.RunUntil(() => UI.victoryPanel.activeSelf);
         Assert.Equal(12, PlayerPrefs.GetInt("xp"));
     }
 
@@ -176,7 +170,7 @@ public class LevelTests : EngineTest
         // the bar reads the ball before the frame's physics step of 0.2
         Assert.Equal(Scenes.Ball.transform.position.x - 0.2f, bar.value * 69.39f, 2);
         float last = 0;
-        RunUntil(() => { if (!Scenes.BallScript.gameOver) last = bar.value; return Scenes.BallScript.gameOver; });
+        Scenes.RunUntil(() => { if (!Scenes.BallScript.gameOver) last = bar.value; return Scenes.BallScript.gameOver; });
         Host.Frame(59);
         Assert.Equal(last / 2, bar.value, 5);
         Host.Frame(60);

@@ -115,7 +115,7 @@ public class OldEndlessTests : EngineTest
         Host.Frame(10);
         Input.SetKey(KeyCode.Space, false);
         Assert.True(t.position.y > 1.5f);
-        for (int i = 0; i < 200 && !b.gameOver; i++) Host.Frame();
+        Scenes.RunUntil(() => b.gameOver, 200);
         Assert.InRange(t.position.x, 28, 29.5f);
         var at = t.position;
         Host.Frame(30);

@@ -165,6 +165,13 @@ public static class Scenes
         Input.SetKey(key, false); Host.Frame(1, releaseSteps);
     }
 
+    /// <summary>Runs frames until done, at most frames of them, and checks that it got there.</summary>
+    public static void RunUntil(Func<bool> done, int frames = 1000)
+    {
+        for (int i = 0; i < frames && !done(); i++) Host.Frame();
+        Xunit.Assert.True(done());
+    }
+
     public static GameObject Ball => GameObject.Find("ball");
     public static ball_script BallScript => Ball.GetComponent<ball_script>();
 }
