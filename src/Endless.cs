@@ -22,7 +22,7 @@ public class Endless : MonoBehaviour
     [HideInInspector]public int currentSceneIndex;
     private Camera C;
     private float delay;
-    private bool flag;
+    private bool rewardPaid;
     private levelsUI ui;
 
     [HideInInspector]public float x;
@@ -86,11 +86,11 @@ public class Endless : MonoBehaviour
                 }
             }
 
-            // flag limits the payout to once per game over; giveReward clears it for a second
+            // rewardPaid limits the payout to once per game over; giveReward clears it for a second
             // payout.
-            if (!flag)
+            if (!rewardPaid)
             {
-                flag = true;
+                rewardPaid = true;
                 // Coins grow with the square of distance: x 300 with rate 2 gives 3·3·2 = 18.
                 int coins = (int)((x / 100)*(x/100) * PlayerPrefs.GetFloat(coinName));
                 if(mode == "heavy")
@@ -227,7 +227,7 @@ public class Endless : MonoBehaviour
         ui.gameoverPanel.SetActive(false);
         ballScript.respawned = 1;
         ballScript.gameOver = false;
-        flag = false;
+        rewardPaid = false;
         delay = 0;
         ui.continueB.interactable = false;
     }

@@ -33,7 +33,7 @@ public class MadnessLevelController : MonoBehaviour
     int idx1, idx2;
     bool MusicFlag;
     float cnt1, cnt2;
-    bool flag;
+    bool fadingOut;
     bool flagVictory;
 
     float invis_cooldown, invis_speed, invis_duration;
@@ -48,7 +48,7 @@ public class MadnessLevelController : MonoBehaviour
         cr = CameraObject.GetComponent<camera_rotate>();
         cnt1 = 70;
         cnt2 = 0;
-        flag = false;
+        fadingOut = false;
         flagVictory = true;
         C = CameraObject.GetComponent<Camera>();
         // With a weight of 0, the shadow starts out matching ShadowMaterialOne.
@@ -117,18 +117,18 @@ public class MadnessLevelController : MonoBehaviour
             }
             if (cnt1 > invis_cooldown)
             {
-                flag = true;
+                fadingOut = true;
                 cnt1 = 0;
             }
             
             // cnt2 moves by 0.0125 per step, so it takes about 117 steps to rise to 1.46 before it
             // turns back down.
-            if (flag) cnt2 += invis_speed / 4;
+            if (fadingOut) cnt2 += invis_speed / 4;
             else cnt2 -= invis_speed / 4;
 
             if (cnt2 > invis_duration)
             {
-                flag = false;
+                fadingOut = false;
             }
 
             // Clamping at 0 keeps the ground fully visible between blinks.

@@ -31,7 +31,7 @@ public class ball_script : MonoBehaviour
     float distToGround;
     Color platformColor, platformEmission, ballColor, ballEmission, skyColor, skyColor2;
     AudioSource AS;
-    bool flag = true, flagVictory = false, fl = false;
+    bool escapeReleased = true, flagVictory = false, fl = false;
     int currentSceneIndex;
     public bool jumpDisable = false;
     sfx_manager sfx;
@@ -87,7 +87,7 @@ public class ball_script : MonoBehaviour
         particle_time = 1;
         ball_fade_time = 0.1f;
         skin = PlayerPrefs.GetInt("skin");
-        particle_flag = true; flag = true;
+        particle_flag = true; escapeReleased = true;
         respawned = 0;
         death_flag = true; death_flag2 = true; jumpCounter = 0;
         EndlessPreviousReward = 0;
@@ -307,14 +307,14 @@ public class ball_script : MonoBehaviour
         if(cs.free_cam){
             FadeParticle(trailParent);
         }
-        // When paused, Escape resumes; flag then blocks the pause line below from firing on the
+        // When paused, Escape resumes; escapeReleased then blocks the pause line below from firing on the
         // same press.
-        if (paused && flag && (Input.GetKey(KeyCode.Escape)) && !cs.free_cam) {resume(); flag = false;}
-        if (flag && (Input.GetKey(KeyCode.Escape))) {pause(); flag = false;}
-        // flag is set again only on release, so holding Escape toggles once.
+        if (paused && escapeReleased && (Input.GetKey(KeyCode.Escape)) && !cs.free_cam) {resume(); escapeReleased = false;}
+        if (escapeReleased && (Input.GetKey(KeyCode.Escape))) {pause(); escapeReleased = false;}
+        // escapeReleased is set again only on release, so holding Escape toggles once.
         if (!Input.GetKey(KeyCode.Escape))
         {
-            flag = true;
+            escapeReleased = true;
         }
         tapped = false; stepped = true;
     }

@@ -42,7 +42,7 @@ public class ball_script2 : MonoBehaviour {
 	private bool death_flag;
 	private float particle_time;
 	private float fade_time;
-	private bool flag;
+	private bool escapeReleased;
 	// A tap released on a frame with no physics step is kept for the next step.
 	private bool tapped, stepped;
 
@@ -68,7 +68,7 @@ public class ball_script2 : MonoBehaviour {
 		// persist across scene loads.
 		groundMaterial.Lerp(fromMaterial, toMaterial, 0f);
 		particle_flag = true;
-		flag = true;
+		escapeReleased = true;
 		death_flag = true;
 		cs = cam.GetComponent<camera_script>();
 		if(explode_particle == null)
@@ -203,7 +203,7 @@ public class ball_script2 : MonoBehaviour {
 			}
 		}
 		if(Input.GetKeyUp(KeyCode.Escape))
-			flag = true;
+			escapeReleased = true;
 		tapped = false; stepped = true;
 	}
 

@@ -15,7 +15,7 @@ public class boost : MonoBehaviour {
 	private ball_script bs;
 	private camera_script cs;
 	private sfx_manager sfx;
-	private bool flag;
+	private bool soundReady;
 
 	void Start () {
 		rb = ball.GetComponent<Rigidbody>();
@@ -25,7 +25,7 @@ public class boost : MonoBehaviour {
 		bs = ball.GetComponent<ball_script>();
 		cs = Camera.main.GetComponent<camera_script>();
 		sfx = GameObject.Find("sfx").GetComponent<sfx_manager>();
-		flag = true;
+		soundReady = true;
 	}
 
 	void FixedUpdate () {
@@ -48,10 +48,10 @@ public class boost : MonoBehaviour {
 		}
 
 		if((bs.gravity<0 && diff_x<bound && diff_x>-bound && diff_y>0 && diff_y<1.5 && IsGrounded()) || (bs.gravity>0 && diff_x<bound && diff_x>-bound && diff_y<0 && diff_y>-1.5 && IsGrounded())){
-			// flag is never reset here, so the boost sound plays only once per pad.
-			if(flag){
+			// soundReady is never reset here, so the boost sound plays only once per pad.
+			if(soundReady){
 				sfx.PlayBoostSound();
-				flag = false;
+				soundReady = false;
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public class invis : MonoBehaviour
     private Camera C;
     private Endless e;
     private float cnt1, cnt2;
-    private bool flag, flag2;
+    private bool fadingOut, respawnReset;
 
     private float invis_cooldown, invis_speed, invis_duration;
     private ball_script bs;
@@ -63,27 +63,27 @@ public class invis : MonoBehaviour
         {
             // This runs in FixedUpdate, so the cycle follows physics steps and not the frame rate.
             cnt1 += 0.25f;
-            // flag turns on when cnt1 passes the cooldown. cnt1 then restarts from 0, and flag
+            // fadingOut turns on when cnt1 passes the cooldown. cnt1 then restarts from 0, and fadingOut
             // stays on until cnt1 passes the duration.
-            if (cnt1 > invis_cooldown) { flag = true; cnt1 = 0; }
+            if (cnt1 > invis_cooldown) { fadingOut = true; cnt1 = 0; }
             // cnt2 moves 8/400 = 0.02 per step, so a full fade takes 50 steps. It is clamped to
             // 0..1 on the next line.
-            if (flag) { cnt2 += invis_speed / 400; } else { cnt2 -= invis_speed / 400; }
+            if (fadingOut) { cnt2 += invis_speed / 400; } else { cnt2 -= invis_speed / 400; }
             if (cnt2 < 0) { cnt2 = 0; } if (cnt2 > 1) { cnt2 = 1; }
-            if (cnt1 > invis_duration) { flag = false; }
+            if (cnt1 > invis_duration) { fadingOut = false; }
             VisibleMaterial.Lerp(FadeFromMaterial, FadeToMaterial, cnt2);
             ShadowMaterial.Lerp(ShadowFadeFromMaterial, ShadowFadeToMaterial, cnt2);
         }
 
-        // flag2 makes this reset happen only once, the first time respawned equals 1. It puts both
+        // respawnReset makes this reset happen only once, the first time respawned equals 1. It puts both
         // materials back to fully visible and restarts the cycle.
-        if (!flag2 && bs.respawned == 1)
+        if (!respawnReset && bs.respawned == 1)
         {
-            flag2 = true;
+            respawnReset = true;
             VisibleMaterial.Lerp(FadeFromMaterial, FadeToMaterial, 0f);
             ShadowMaterial.Lerp(ShadowFadeFromMaterial, ShadowFadeToMaterial, 0f);
             cnt1 = 0f; cnt2 = 0f;
-            flag = false;
+            fadingOut = false;
         }
     }
 }

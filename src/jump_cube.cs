@@ -10,7 +10,7 @@ public class jump_cube : MonoBehaviour
     private GameObject ball;
     private Vector3 dist;
     public GameObject particle;
-    private bool flag;
+    private bool jumped;
     public float radius = 0.75f;
 
     // Start is called before the first frame update
@@ -23,7 +23,7 @@ public class jump_cube : MonoBehaviour
     void Update()
     {
         dist = transform.position - ball.transform.position;
-        if (flag == false && (dist.magnitude < radius))
+        if (jumped == false && (dist.magnitude < radius))
         {
             // A click counts only on the frame it is pressed. Space and Up count while held, so
             // holding either one triggers the jump on entering the radius.
@@ -43,8 +43,8 @@ public class jump_cube : MonoBehaviour
                 }
                 particles.Play();
 
-                // flag, together with SetActive(false), keeps this jump from firing twice.
-                flag = true;
+                // jumped, together with SetActive(false), keeps this jump from firing twice.
+                jumped = true;
                 bs.jump();
                 gameObject.SetActive(false);
             }
