@@ -21,7 +21,7 @@ public class ball_script : MonoBehaviour
     private float fade_time = 120;
     private float fcnt = 1;
     float t;
-    bool particle_flag = true, death_flag = true, death_flag2 = true;
+    bool particle_flag = true, death_flag = true, death_effects_flag = true;
     float particle_time = 1, ball_fade_time = 0.1f;
     public bool started = false, gameOver = false, is_endless = false, is_multi = false, paused = false, endless_cheat = false;
     public bool AdEnable = false;
@@ -89,7 +89,7 @@ public class ball_script : MonoBehaviour
         skin = PlayerPrefs.GetInt("skin");
         particle_flag = true; escapeReleased = true;
         respawned = 0;
-        death_flag = true; death_flag2 = true; jumpCounter = 0;
+        death_flag = true; death_effects_flag = true; jumpCounter = 0;
         EndlessPreviousReward = 0;
 
         if(explode_particle == null){
@@ -167,16 +167,16 @@ public class ball_script : MonoBehaviour
                 // The allowed height band is reset to 6 units either side of the respawn point.
                 minH = transform.position.y - 6; maxH = transform.position.y + 6;
                 // Setting respawned to 2 makes this branch run once per respawn.
-                gameOver = false; started = false; respawned = 2; particle_time = 1; ball_fade_time = 0.1f; particle_flag = true; death_flag = true; death_flag2 = true;
+                gameOver = false; started = false; respawned = 2; particle_time = 1; ball_fade_time = 0.1f; particle_flag = true; death_flag = true; death_effects_flag = true;
             }
             else if (gameOver){
                 // Runs once per death: stores the current colours as the starting values for
                 // fade_in.
-                if(death_flag2){
+                if(death_effects_flag){
                     AS.volume = 0.3f * PlayerPrefs.GetFloat("musicV");
                     sfx.PlayDeathSound();
                     cs.Shake();
-                    death_flag2 = false;
+                    death_effects_flag = false;
                     platformColor = platformMaterial.color; platformEmission = platformMaterial.GetColor("_EmissionColor");
                     ballColor = ballGlowMaterial.color; ballEmission = ballGlowMaterial.GetColor("_EmissionColor");
                     skyColor2 = cam.GetComponent<Camera>().backgroundColor;

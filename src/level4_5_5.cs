@@ -22,10 +22,10 @@ public class level4_5_5 : MonoBehaviour
     }
 
     /// <summary>
-    /// fl starts out false and is never cleared, so the secret unlock below runs at most once per
+    /// secretFound starts out false and is never cleared, so the secret unlock below runs at most once per
     /// instance of this script.
     /// </summary>
-    bool fl;
+    bool secretFound;
     void FixedUpdate()
     {
         if (bs.paused)
@@ -35,9 +35,9 @@ public class level4_5_5 : MonoBehaviour
         magic_moves.popText(ball, PopupText, bs.ball_start_pos - 1, bs.ball_start_pos + 3);
         // The secret triggers as soon as the ball goes above a height of 6, anywhere along the
         // level.
-        if (ball.transform.position.y > 6 && !fl)
+        if (ball.transform.position.y > 6 && !secretFound)
         {
-            fl = true;
+            secretFound = true;
             // Both preference flags are saved before the progress report, so the unlock stays
             // recorded locally whatever the report does.
             PlayerPrefs.SetInt("secret", 1);

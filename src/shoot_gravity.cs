@@ -11,10 +11,10 @@ public class shoot_gravity : MonoBehaviour {
     public float gravity_dist;
 
     /// <summary>
-    /// flag1 and flag2 latch once the ball is grounded on the pad and are never cleared here. flag3
-    /// and flag4 make each velocity kick fire only once.
+    /// launchUp and launchDown latch once the ball is grounded on the pad and are never cleared
+    /// here. upKickReady and downKickReady make each velocity kick fire only once.
     /// </summary>
-    bool flag1,flag2,flag3,flag4;
+    bool launchUp,launchDown,upKickReady,downKickReady;
 	// Use this for initialization
 	void Start () {
         ball = GameObject.Find("ball");
@@ -24,10 +24,10 @@ public class shoot_gravity : MonoBehaviour {
         bs = ball.GetComponent<ball_script>();
         cs = cam.GetComponent<camera_script>();
         distToGround = cl.bounds.extents.y;
-        flag1 = false;
-        flag2 = false;
-        flag3 = true;
-        flag4 = true;
+        launchUp = false;
+        launchDown = false;
+        upKickReady = true;
+        downKickReady = true;
     }
 	
 	void FixedUpdate () {
@@ -45,36 +45,36 @@ public class shoot_gravity : MonoBehaviour {
         
         if (bs.gravity <0 && dif_x < bound && dif_x > -bound && dif_y >0 && dif_y < 1.5f && IsGrounded())
         {
-            flag1 = true;
+            launchUp = true;
         }
         if (bs.gravity > 0 && dif_x < bound && dif_x > -bound && dif_y <0 && dif_y > -1.5f && IsGrounded())
         {
-            flag2 = true;
+            launchDown = true;
         }
 
         // Once latched, change_gravity runs every step while the ball stays within 10 units. If
-        // both flags are set, flag1 takes precedence.
-        if(flag1)
+        // both flags are set, launchUp takes precedence.
+        if(launchUp)
         {
             magic_moves.change_gravity(ball, cam, "top",transform.position.y, transform.position.y + gravity_dist,transform.position.x-0.5f,transform.position.x+1.5f, 1);
 
-            if(flag3)
+            if(upKickReady)
             {
                 rb.velocity = new Vector3(rb.velocity.x, speed, 0f);
                 bs.gravityCooldown = 60;
-                flag3 = false;
+                upKickReady = false;
             }
             
         }
-        else if(flag2)
+        else if(launchDown)
         {
             magic_moves.change_gravity(ball, cam, "down", transform.position.y, transform.position.y + gravity_dist, transform.position.x - 0.5f, transform.position.x + 1.5f, 1);
             
-            if (flag4)
+            if (downKickReady)
             {
                 rb.velocity = new Vector3(rb.velocity.x, -1*speed, 0f);
                 bs.gravityCooldown = 60;
-                flag4 = false;
+                downKickReady = false;
             }
         }
         
